@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+public class playerHandler : MonoBehaviour {
+    
+    UnityEngine.NavMeshAgent agent;
+
+    public UnityEngine.Transform[] randomPoint;
+    private UnityEngine.Vector3 currentPosition;
+	// Use this for initialization
+	void Start () {
+        agent = gameObject.GetComponent<UnityEngine.NavMeshAgent>();
+        currentPosition = randomPoint[0].transform.position;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	    agent.SetDestination(currentPosition);
+
+	    float distance = agent.remainingDistance;
+	    if (agent.remainingDistance == 0)
+	    {
+	        int number = UnityEngine.Random.Range(0, 3);
+	        currentPosition = randomPoint[number].transform.position;
+	    }
+	}
+}
