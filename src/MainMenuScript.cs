@@ -95,6 +95,21 @@ public class MainMenuScript : MonoBehaviour {
             removeAdsButton.gameObject.SetActive(GameConstants.isAdsEnabled);
         }
 
+		ButtonSoundObject = GameObject.Find("ButtonSound");
+		sceneSwitcher = GameObject.Find("SceneSwitcher").GetComponent<SceneSwitcher>();
+		PlayerPrefs.SetInt("l"+index+"m1",1);
+		GameConstants.levelNo = 1;
+		selectedMission = levelSelectionScene.transform.FindChild("MissionButton1").gameObject;
+		for (int i = 1; i <= GameConstants.totalLevels; i++)
+			levelSelectionScene.transform.FindChild("MissionButton"+i).GetComponent<DialogButton>().TouchDown_Click_Event += missionSelectionButton_OnClickListener;
+		levelSelectionScene.transform.FindChild("GameStartButton").GetComponent<DialogButton>().TouchDown_Click_Event += GameStartButton_OnClickListener;
+		lockedMissionDialog = levelSelectionScene.transform.FindChild("LockedMissionDialog").gameObject;
+		lockedMissionDialog.transform.FindChild("LockedOkButton").GetComponent<DialogButton>().TouchDown_Click_Event += lockedMissionOkButton_OnClickListener;
+		GameObject.Find("RateusButton").GetComponent<DialogButton>().TouchDown_Click_Event += RateusButton_OnClickListener;
+		GameObject.Find("StoreButton").GetComponent<DialogButton>().TouchDown_Click_Event += storeButton_OnClickListener;
+		GameObject.Find("ModeButton").GetComponent<DialogButton>().TouchDown_Click_Event += sender => sceneSwitcher.LoadModeSelectionScene(MainMenuScene);
+		exitdialog.transform.FindChild("YesButton").GetComponent<DialogButton>().TouchDown_Click_Event += sender => yespressed();
+		exitdialog.transform.FindChild("NoButton").GetComponent<DialogButton>().TouchDown_Click_Event += sender => nopressed();
 
 	}
 
@@ -120,7 +135,7 @@ public class MainMenuScript : MonoBehaviour {
 
 		if(missionStat == 1)//Mission is available
 		{
-			GameConstants.levelNo = index;
+			GameConstants.levelNo = selectedMissionNumber;
 			selectedMission.GetComponent<DialogButton> ().Normal ();//Deselecting last selection
 			sender.GetComponent<DialogButton> ().Selected ();
 			selectedMission = sender;

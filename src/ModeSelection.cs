@@ -28,6 +28,10 @@ public class ModeSelection : MonoBehaviour {
 	void Start () {
 		SceneSwitcher = GameObject.Find ("SceneSwitcher").GetComponent<SceneSwitcher> ();
 		SceneSwitcher.LoadMainMenuScene (this.transform.gameObject);
+		ButtonSoundObject = GameObject.Find ("ButtonSound");
+		CareerModeButton.GetComponent<DialogButton> ().TouchDown_Click_Event += CareerModeButton_OnClick;
+		FreeModeButton.GetComponent<DialogButton> ().TouchDown_Click_Event += FreeModeButton_OnClick;
+		BackButton.GetComponent<DialogButton> ().TouchDown_Click_Event += BackButton_OnClick;
 	}
 	
 	public void CareerModeButton_OnClick(GameObject sender)

@@ -175,6 +175,14 @@ public class WeaponSelectionScript : MonoBehaviour {
 		
 		GunPassButton.GetComponent<DialogButton>().TouchDown_Click_Event+=GunPassButton_OnClickListener;
 		backButton.GetComponent<DialogButton>().TouchDown_Click_Event+=backButton_OnClickListener;
+		notEnoughCoinsDialog=transform.FindChild("NotEnoughCoinsDialog").gameObject;
+		notEnoughCoinsDialog.transform.FindChild("OkButton").GetComponent<DialogButton>().TouchDown_Click_Event+=OkButton_OnClick;
+		GameObject.Find("NextButton").GetComponent<DialogButton>().TouchDown_Click_Event+=nextButton_OnClickListener;
+		GameObject.Find("PreviousButton").GetComponent<DialogButton>().TouchDown_Click_Event+=previousButton_OnClickListener;
+		selectButton=transform.FindChild("SelectButton").gameObject;
+		selectedButton=transform.FindChild("SelectedButton").gameObject;
+		selectButton.GetComponent<DialogButton>().TouchDown_Click_Event+=sender=>selectButton_OnClickListener();
+		GameObject.Find("WeaponPlayButton").GetComponent<DialogButton>().TouchDown_Click_Event+=playButton_OnClickListener;
 		
 		sound_buttonClick=(AudioClip)Resources.Load("Sound/Button Click2",typeof(AudioClip));
 		audio_button=this.gameObject.AddComponent<AudioSource>();
@@ -233,6 +241,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 		Debug.Log("Buy All Weapons ");
 		
 		PlayButtonSound();
+		GetComponent<PurchaseHandler>().Purchase("unlock_all");
 	}
 	
 	/// <summary>
@@ -322,6 +331,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 		//purchase this weapon with index=index
 		if(totalCash<priceArray[index])
 		{
+			ShowInsufficientPointDialog();
 		}
 		else
 		{
@@ -462,13 +472,17 @@ public class WeaponSelectionScript : MonoBehaviour {
 	public void playButton_OnClickListener( GameObject sender)
 	{
 		PlayButtonSound();
+		Application.LoadLevel(PlayerPrefs.GetString("selectedLevel","Level1"));
 	}
 	
 	public void backButton_OnClickListener(GameObject sender)
 	{
 		PlayButtonSound();
 		
-		playButton_OnClickListener(null);
+		if(Application.loadedLevelName=="MainMenu")
+			sceneSwitcher.LoadMainMenuScene(sceneSwitcher.GetWeaponSelectionScene());
+		else
+			Application.LoadLevel("MainMenu");
 	}
 	
 	
