@@ -27,6 +27,8 @@ using UnityEngine;
 			collision.collider.gameObject.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 			if(collision.gameObject.tag == objectDestructibleTag)
 			{
+				Instantiate(bigExplosion, collision.gameObject.transform.position, Quaternion.identity);
+				Destroy(collision.gameObject);
 			}
 			Destroy(this.gameObject, 2.5f);
 			

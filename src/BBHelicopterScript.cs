@@ -132,6 +132,7 @@ public class BBHelicopterScript : MonoBehaviour {
 			
 		}else{
 			_lightRedGreen.sharedMaterial = _greenRedMAT[0];
+			rigidbody.constraints &= ~RigidbodyConstraints.FreezePositionY;
 		}
 	}
 	
@@ -143,6 +144,9 @@ public class BBHelicopterScript : MonoBehaviour {
 	        	v = Input.GetAxis("Vertical");
 			if((Application.platform != RuntimePlatform.Android) && Application.platform != RuntimePlatform.IPhonePlayer)
 	        	h_2 = Input.GetAxis("Horizontal2");
+		}else{
+			v = PlayerPrefs.GetFloat("isOVER_moveForward_button") + PlayerPrefs.GetFloat("isOVER_moveBack_button");
+			h = PlayerPrefs.GetFloat("isOVER_moveLeft_button") + PlayerPrefs.GetFloat("isOVER_moveRight_button");
 		}
 		
         Vector3 rotorTorque_Vector = new Vector3(v * forward_Rotor_Torque_Multiplier, 1.0f, -h_2 * sideways_Rotor_Torque_Multiplier*_speed);
@@ -273,6 +277,7 @@ public class BBHelicopterScript : MonoBehaviour {
 		//check stall
 		if(keepLastY && aerodynamicForce<0.52f){
 			keepLastY = false;
+			rigidbody.constraints &= ~RigidbodyConstraints.FreezePositionY;
 		}
 		
 	}

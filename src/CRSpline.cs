@@ -37,12 +37,13 @@ public static class CRSpline {
 
         float totalLength = 0f;
         // Holds the length of every straight segment between consecutive points, including both
-        // end segments, and their sum.
+        // end segments; the sum covers only the inner sections that the loop below walks.
         float[] sectionLengths = new float[pts.Length - 1];
         for(int i = 0; i < pts.Length - 1; ++i) {
             float sectionLen = (pts[i + 1] - pts[i]).magnitude;
             sectionLengths[i] = sectionLen;
-            totalLength += sectionLen;
+            if (i > 0 && i < numSections + 1)
+                totalLength += sectionLen;
         }
 
         // currPt names point b of the section being tested, and a is currPt-1.

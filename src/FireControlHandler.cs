@@ -242,7 +242,7 @@ public class FireControlHandler : MonoBehaviour {
 	
 	
 	int returnEnemyCount(){
-		switch (PlayerPrefs.GetInt ("level")) {
+		switch (GameConstants.levelNo) {
 		case 4:
 			return 2;
 		case 9:
@@ -274,5 +274,6 @@ public class FireControlHandler : MonoBehaviour {
 	
 	IEnumerator waitForGameOver() {
 		yield return new WaitForSeconds (1);
+		playerController.CheckMissionStat(9);
 	}
 }

@@ -8,6 +8,7 @@ public class FollowTransform : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		thisTransform = transform;
 	}
 	
 	public void SetTarget(Transform obj){
