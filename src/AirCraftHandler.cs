@@ -86,9 +86,9 @@ public class AirCraftHandler : MonoBehaviour {
 
 	public void CheckMissionStat(int code)
 	{
-		Debug.Log("Mission objective code " + code);
 		if (missionEnded || GameConstants.isGameOver || objectiveIndex >= objectiveCount || mission.GetLevelValue(objectiveIndex) != code)
 			return;
+		Debug.Log("Mission objective code " + code);
 		objectiveIndex++;
 		if (objectiveIndex < objectiveCount) {
 			ShowMissionStatMessage("Objective " + objectiveIndex + "/" + objectiveCount + " complete", "EmptyFunction");
