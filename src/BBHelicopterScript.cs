@@ -277,6 +277,7 @@ public class BBHelicopterScript : MonoBehaviour {
 		//check stall
 		if(keepLastY && aerodynamicForce<0.52f){
 			keepLastY = false;
+			_lightRedGreen.sharedMaterial = _greenRedMAT[0];
 			rigidbody.constraints &= ~RigidbodyConstraints.FreezePositionY;
 		}
 		
