@@ -280,7 +280,8 @@ public static partial class Scenes
         scroller.AddComponent<ScrollerDragScript>().cameraObject = hud;
         FGauge("Altimeter", hud, -6, BBRotatePlane.strumentType.altimeter, hs, true);
         FGauge("Speedometer", hud, -3, BBRotatePlane.strumentType.speed, hs, true);
-        FGauge("ForceGauge", hud, 0, BBRotatePlane.strumentType.force, hs, false).rotationValue = Text("textRotationValue", hud, 0, 6, "0.0");
+        var force = FGauge("ForceGauge", hud, 0, BBRotatePlane.strumentType.force, hs, false);
+        force.rotationValue = Text("textRotationValue", force.gameObject, 0, -1.5f, "0.0");
         FGauge("Compass", hud, 3, BBRotatePlane.strumentType.compass, hs, false);
         FGauge("Horizon", hud, 6, BBRotatePlane.strumentType.horizon, hs, false);
         FGauge("FuelGauge", hud, 9, BBRotatePlane.strumentType.fuel, hs, false);
