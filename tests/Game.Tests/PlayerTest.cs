@@ -6,13 +6,15 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class PlayerTest
+public abstract class PlayerTest : System.IDisposable
 {
     protected PlayerTest()
     {
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTests-" + System.Guid.NewGuid() + ".txt");
         Store.paid = false;
     }
+
+    public void Dispose() => File.Delete(PlayerPrefs.FilePath);
 
     // Loads SCENE as `dotnet run --project examples/Player SCENE [PLATFORM]` does, then runs the commands.
     protected static void Start(string scene, string platform = null, params string[] commands)
