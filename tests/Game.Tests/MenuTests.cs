@@ -161,6 +161,24 @@ public class MenuTests : PlayerTest
         Assert.False(Shown("NotEnoughCoinsDialog"));
         Assert.True(Shown("Hawk"));
         Assert.True(ButtonOn("BackButton"));
+        Run("click NextButton");
+        Assert.True(Shown("MK11") && !Shown("Hawk"));
+        Run("click PreviousButton", "click PreviousButton");
+        Assert.True(Shown("Dragonov"));
+        Assert.Equal("0", Get<TextMesh>("text_Cost").text);
+    }
+
+    [Fact]
+    public void J11_GunPassPulses_OffersUnlockAll_BuyingAsksBillingUnpaid()
+    {
+        Start("WeaponSelectionScene", null, "wait 20");
+        Assert.True(Get<Renderer>("GunPassButton").material.color.r < 0.9f);
+        Run("click GunPassButton");
+        Assert.True(Shown("UnlockAll"));
+        Run("click GunpassBuyButton");
+        Assert.True(Logged("purchase unlock_all: unpaid"));
+        Assert.Equal(0, PlayerPrefs.GetInt("unlock_all"));
+        Assert.True(Shown("GunPassButton"));
     }
 
     // Rules the jobs rest on.
