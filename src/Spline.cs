@@ -34,7 +34,7 @@ public static class Spline {
 	{
 		switch (ease) {
 		case EasingType.Step: return t < 0.5f ? 0f : 1f;
-		case EasingType.Sine: return 1f - (float)System.Math.Cos(t * System.Math.PI / 2);
+		case EasingType.Sine: return 1f - Mathf.Cos(t * Mathf.PI / 2);
 		case EasingType.Quadratic: return t * t;
 		case EasingType.Cubic: return t * t * t;
 		case EasingType.Quartic: return t * t * t * t;

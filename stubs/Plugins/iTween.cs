@@ -54,7 +54,7 @@ public class iTween : MonoBehaviour
 		if (args.ContainsKey("time")) t.time = Convert.ToSingle(args["time"]);
 		if (args.ContainsKey("delay")) t.delay = Convert.ToSingle(args["delay"]);
 		object e = args["easetype"], l = args["looptype"];
-		if (e != null) t.ease = e is string ? (EaseType)Enum.Parse(typeof(EaseType), (string)e) : (EaseType)e;
+		if (e != null) t.ease = (EaseType)e;
 		if (l != null) t.loop = l is string ? (LoopType)Enum.Parse(typeof(LoopType), (string)l) : (LoopType)l;
 		tweens.RemoveAll(x => !x);
 		tweens.Add(t);

@@ -189,7 +189,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        internal const float PI = (float)Math.PI;
+        public const float PI = (float)Math.PI;
         public const float Infinity = float.PositiveInfinity;
         public const float Deg2Rad = PI / 180f;
         internal const float Rad2Deg = 180f / PI;
