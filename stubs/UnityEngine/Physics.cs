@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: rigidbodies, colliders as world-aligned boxes, raycasts, trigger and collision messages.
+// Stand-in for the Unity engine: rigidbodies, colliders as boxes, raycasts, trigger and collision messages.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -224,7 +224,7 @@ namespace UnityEngine
                         if (p < -Skin) hit = false;
                         else if (p < pen) { pen = p; axis = k; }
                     }
-                    if (!hit) continue;
+                    if (!hit || !Overlap(a, b)) continue;
                     var key = (a, b);
                     seen[key] = trig;
                     if (trig)
@@ -256,6 +256,30 @@ namespace UnityEngine
             }
             foreach (var p in gone)
                 if (Live(p.Item1) && Live(p.Item2)) { Send(p.Item1, "OnTriggerExit", p.Item2); Send(p.Item2, "OnTriggerExit", p.Item1); }
+        }
+
+        // The rotated boxes themselves meet: no separating axis among their own axes and those axes' cross products.
+        static bool Overlap(Collider a, Collider b)
+        {
+            Transform ta = a.transform, tb = b.transform;
+            Vector3 ea = Vector3.Scale(a.BoxSize, ta.lossyScale) * 0.5f, eb = Vector3.Scale(b.BoxSize, tb.lossyScale) * 0.5f;
+            Vector3[] ua = { ta.rotation * Vector3.right, ta.rotation * Vector3.up, ta.rotation * Vector3.forward };
+            Vector3[] ub = { tb.rotation * Vector3.right, tb.rotation * Vector3.up, tb.rotation * Vector3.forward };
+            var axes = new List<Vector3>(ua);
+            axes.AddRange(ub);
+            foreach (Vector3 x in ua) foreach (Vector3 y in ub) axes.Add(Vector3.Cross(x, y));
+            Vector3 d = tb.position - ta.position;
+            foreach (Vector3 n in axes)
+            {
+                if (n.sqrMagnitude < 1e-8f) continue;
+                Vector3 u = n.normalized;
+                if (Math.Abs(Vector3.Dot(d, u)) > Reach(ua, ea, u) + Reach(ub, eb, u) + Skin) return false;
+            }
+            return true;
+        }
+        static float Reach(Vector3[] u, Vector3 e, Vector3 n)
+        {
+            return Math.Abs(Vector3.Dot(u[0], n) * e.x) + Math.Abs(Vector3.Dot(u[1], n) * e.y) + Math.Abs(Vector3.Dot(u[2], n) * e.z);
         }
 
         static void Separate(Rigidbody ra, Rigidbody rb, Vector3 n, float pen)

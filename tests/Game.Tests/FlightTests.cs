@@ -174,6 +174,18 @@ public class FlightTests : PlayerTest
         Assert.False(Obj("gameover_button_next").activeSelf);
     }
 
+    [Fact]
+    public void LongForwardStickFromAHover_FliesOnPitched_CrashesOnlyOnTheGround()
+    {
+        Start("Level1", null, Climb);
+        Run("wait 100", "axis Vertical 1", "wait 200");
+        Assert.True(Pos("HelicopterApache").y > 15);
+        Assert.True(Vector3.Angle(Vector3.up, Obj("HelicopterApache").transform.up) > 30);
+        Assert.False(GameConstants.isCrashed);
+        Run("wait 120");
+        Assert.True(GameConstants.isCrashed && Pos("HelicopterApache").y < 5);
+    }
+
     // Rules the jobs rest on.
 
     [Fact]
