@@ -5,7 +5,8 @@
  * has no objectives. Messages show on textMessageInfo and then call the named method: MissionFailed,
  * MissionComplete or EmptyFunction. A won mission scores its reward, saves the coins to "totalcash",
  * unlocks the next mission and raises "unlockedlevels". The game-over dialog's restart reloads the
- * level and its next button plays the next mission; the AttackButton switches the attack view.
+ * level and its next button plays the next mission; the AttackButton switches the attack view and
+ * its AttackInsideCamera.
  */
 using UnityEngine;
 using System.Collections;
@@ -176,6 +177,7 @@ public class AirCraftHandler : MonoBehaviour {
 	void AttackButton_OnClick(GameObject sender)
 	{
 		isAttackButtonPressed = !isAttackButtonPressed;
+		GameObject.Find("AttackInsideCamera").GetComponent<Camera>().enabled = isAttackButtonPressed;
 	}
 
 	void RestartButton_OnClick(GameObject sender)

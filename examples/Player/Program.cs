@@ -55,6 +55,7 @@ public static class Commands
             case "axis": Engine.SetAxis(w[1], F(w[2])); break;
             case "tilt": Engine.SetAcceleration(new Vector3(F(w[1]), F(w[2]), F(w[3]))); break;
             case "gui": Engine.PressGuiButton(rest); Engine.Run(2); break;
+            case "slider": Engine.MoveSlider(F(w[1])); Engine.Run(2); break;
             case "click":
                 if (!Point(rest, 0)) break;
                 Pointer(true, TouchPhase.Began); Engine.Step();
@@ -145,6 +146,8 @@ public static class Commands
         if (rend != null && rend.sharedMaterial != null) Print("  material: " + rend.sharedMaterial.name);
         var audio = go.GetComponent<AudioSource>();
         if (audio != null && audio.isPlaying) Print("  audio: playing");
+        var cam = go.GetComponent<Camera>();
+        if (cam != null) Print("  camera: " + (cam.enabled ? "enabled" : "disabled"));
         foreach (var c in go.GetComponents<MonoBehaviour>())
         {
             if (c == null) continue;

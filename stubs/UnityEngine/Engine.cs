@@ -23,6 +23,7 @@ public static class Engine
     internal static int frame, levelIndex = -1;
     internal static double time, levelStart;
     internal static string levelName = "", pendingLevel, pressedGui;
+    internal static float? slider;
     class Inv { internal MonoBehaviour owner; internal string name; internal double due; internal float rate; internal int frame; internal bool done; }
 
     public static List<GameObject> Objects => new(scene);
@@ -37,7 +38,7 @@ public static class Engine
     {
         foreach (var g in scene) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
         scene.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); builders.Clear(); order.Clear();
-        frame = 0; time = levelStart = 0; levelIndex = -1; levelName = ""; pendingLevel = pressedGui = null; building = false;
+        frame = 0; time = levelStart = 0; levelIndex = -1; levelName = ""; pendingLevel = pressedGui = null; slider = null; building = false;
         Time.timeScale = 1f; QuitRequested = false; GUI.skin = null; GUI.depth = 0;
         Input.Reset(); Physics.Reset(); Random.Reset(); gui.Clear(); GuiDrawn.Clear(); Log.Clear(); Resources.cache.Clear();
     }
@@ -72,6 +73,7 @@ public static class Engine
     public static void SetMouse(Vector3 screenPos, bool buttonHeld) { Input.mousePosition = screenPos; Input.hostMouse = buttonHeld; }
     public static void SetTouches(params Touch[] touches) => Input.pending = touches ?? new Touch[0];
     public static void PressGuiButton(string text) => pressedGui = text;
+    public static void MoveSlider(float value) => slider = value;
 
     public static void Run(int frames) { for (int i = 0; i < frames; i++) Step(); }
     public static void Step()
@@ -100,7 +102,7 @@ public static class Engine
         Each("LateUpdate");
         gui.Clear();
         Each("OnGUI");
-        GuiDrawn.Clear(); GuiDrawn.AddRange(gui); pressedGui = null;
+        GuiDrawn.Clear(); GuiDrawn.AddRange(gui); pressedGui = null; slider = null;
         foreach (var d in destroys.ToArray())
             if (time + Eps >= d.due) { destroys.Remove(d); Kill(d.obj); }
         time += Dt * Time.timeScale;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: immediate-mode GUI that draws nothing, records what was drawn and answers presses.
+// Stand-in for the Unity engine: immediate-mode GUI that draws nothing, records what was drawn and answers presses and slider moves.
 namespace UnityEngine;
 
 public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
@@ -31,6 +31,7 @@ public static class GUI
     public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect = 0f) => DrawTexture(position, image);
     public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
     {
+        if (Engine.slider.HasValue) { value = Mathf.Clamp(Engine.slider.Value, leftValue, rightValue); Engine.slider = null; }
         Drawn("slider: " + value);
         return value;
     }

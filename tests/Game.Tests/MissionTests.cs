@@ -97,6 +97,7 @@ public class MissionTests : PlayerTest
         Start("Level1", null, Climb);
         Run("click AttackButton");
         Assert.True(Air.isAttackButtonPressed);
+        Assert.True(Get<Camera>("AttackInsideCamera").enabled);
         Assert.Contains("texture: aim blue", Engine.GuiDrawn);
         Run("press textMessageInfo", "wait 2", "up", "click ZoomButton", "wait 150");
         Assert.True(Logged("Player missile fired"));
@@ -108,6 +109,8 @@ public class MissionTests : PlayerTest
         Assert.True(Logged("Mission objective code 9"));
         Assert.Equal(2, Air.objectiveIndex);
         Assert.False(Obj("Drone3").activeSelf);
+        Run("click AttackButton");
+        Assert.False(Air.isAttackButtonPressed || Get<Camera>("AttackInsideCamera").enabled);
         NoErrors();
     }
 
@@ -140,6 +143,14 @@ public class MissionTests : PlayerTest
         Run("gui Main Menu");
         Assert.Equal("startScene", Application.loadedLevelName);
         QualitySettings.SetQualityLevel(3);
+    }
+
+    [Fact]
+    public void J26_TiltSliderSetsTheTiltFactor_TiltingSteersByIt()
+    {
+        Start("fakeHeliScene", "Android", "press Scroller", "move 60", "wait 500", "up", "gui Toggle Tilt Slider(Mobile only)", "slider 1.5", "tilt 0 -0.2 0", "wait 2");
+        Assert.Equal(1.5f, Get<getMUIEvents>("MUI_MoveForward").accelerationDeviceInclinationVerticalFactor);
+        Assert.Equal(1.3f, Get<BBHelicopterScript>("HelicopterApache").engineInputValue, 3);
     }
 
     [Fact]
