@@ -33,7 +33,7 @@ public class GameTimer : MonoBehaviour
 
 	
 	Rect timebar_rect;
-	public GameTimer(){
+	void Awake(){
 		texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock");
 		texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar");
 		texture_gameplay_timerbar_back = (Texture2D)Resources.Load("GamePlay/timebar_back");
@@ -42,7 +42,7 @@ public class GameTimer : MonoBehaviour
 		timebar_rect = new Rect(Utils.getX(525),
 		                        Utils.getY(25),
 		                        Utils.getX(texture_gameplay_timebar.width),
-		                        Utils.getX(texture_gameplay_timebar.height));
+		                        Utils.getY(texture_gameplay_timebar.height));
 	}
 
 	public void ResetTime()

@@ -19,7 +19,7 @@ public static class Engine
     static readonly List<string> order = new();
     static readonly Dictionary<(Type, string, int), MethodInfo> methods = new();
     internal static readonly List<string> gui = new();
-    internal static bool building;
+    internal static bool building, constructing;
     internal static int frame, levelIndex = -1;
     internal static double time, levelStart;
     internal static string levelName = "", pendingLevel, pressedGui;
@@ -195,7 +195,9 @@ public static class Engine
 
     internal static Component NewComponent(GameObject g, Type t)
     {
-        var c = (Component)Activator.CreateInstance(t, true);
+        constructing = true;
+        Component c;
+        try { c = (Component)Activator.CreateInstance(t, true); } finally { constructing = false; }
         c.go = g;
         g.comps.Add(c);
         return c;

@@ -124,6 +124,7 @@ public static class Resources
     public static Object Load(string path) => Load(path, typeof(Object));
     public static Object Load(string path, Type systemTypeInstance)
     {
+        if (Engine.constructing) throw new InvalidOperationException("Load is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
         var key = path + "|" + systemTypeInstance.Name;
         if (cache.TryGetValue(key, out var o)) return o;
         string b = Path.Combine(Engine.ResourcesPath, path), nm = Path.GetFileName(path);
