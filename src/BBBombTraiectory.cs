@@ -8,6 +8,7 @@ using UnityEngine;
 	    public float forceForward=100.0f;
 		public float damage = 5.0f;
 	    public string objectDestructibleTag = "destructible";
+		bool exploded = false;
 			
 		// Use this for initialization
 		void Start () {
@@ -21,7 +22,8 @@ using UnityEngine;
 		
 		
 		void OnCollisionEnter(Collision collision){
-	        
+			if(exploded) return;
+			exploded = true;
 			print ("Yahan aya 2");
 			Instantiate(explosion, transform.position, Quaternion.identity);
 			collision.collider.gameObject.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);

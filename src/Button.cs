@@ -56,6 +56,7 @@ public class Button : MonoBehaviour {
 					iTween.ScaleTo(transform.gameObject, iTween.Hash("x",px ,"y",py , "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 				 }
 			} else if (Input.GetMouseButtonUp(0)){
+				bool wasTouchDown = isTouchDown;
 				if(hasTexture)
 					render.sprite = texture1;
 				if(isTouchDown)
@@ -64,7 +65,7 @@ public class Button : MonoBehaviour {
 					iTween.ScaleTo(transform.gameObject, iTween.Hash("x",px,"y",py, "time", 0.4f, "easetype", iTween.EaseType.easeOutElastic));
 				}
 				// Position with the in the rect
-				if (createRect().Contains(fingerPos))
+				if (wasTouchDown && createRect().Contains(fingerPos))
 				{
 					if (TouchDown_Click_Event != null)
 						TouchDown_Click_Event();

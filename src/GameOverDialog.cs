@@ -60,6 +60,7 @@ public class GameOverDialog : MonoBehaviour {
 
 	public void SetHeadshotText(int value){
 		// Adding string.Empty turns the number into text, so 7 becomes "7".
+		headshots = value;
 		text_headshot_value.text = value + string.Empty;
 	}
 

@@ -20,7 +20,7 @@ public class sendMUIEvents : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		float sizeAspectD=camera.aspect;
-		string sizeAspect=sizeAspectD.ToString("F1");
+		string sizeAspect=sizeAspectD.ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
 		if(sizeAspect=="1.7"){ 
 			//  16/10
 			camera.orthographicSize=16f;
