@@ -66,7 +66,7 @@ public class BulletHandler : MonoBehaviour
         if (collision.collider.tag == "PlayerCollider")
         {
 
-            StartCoroutine(Shake());
+            player.StartCoroutine(Shake());
 
             // The check runs before damage is applied, so the looping punch starts only on the hit
             // that leaves full health.

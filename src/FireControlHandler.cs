@@ -124,7 +124,7 @@ public class FireControlHandler : MonoBehaviour {
 		if(isInBounds(fireButtonRect, touch) || Input.GetKey(KeyCode.Space))
 		{
 			if (playerController.isAttackButtonPressed) {
-				
+				Physics.Raycast(ray, out hit, Mathf.Infinity);
 				Debug.Log("CurrentNoOfHitsEnemy .................... "+CurrentNoOfHitsEnemy );
 				
 				MuzzleFlash.Play(true);

@@ -26,10 +26,13 @@ public class SmoothFollow : MonoBehaviour {
 		float currentRotationAngle = transform.eulerAngles.y;
 		float currentHeight = transform.position.y;
 		
+		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 		// Convert the angle into a rotation.
 		var currentRotation = Quaternion.Euler( 0, currentRotationAngle, 0 );
 		
 		transform.position = target.position;
+		transform.position -= currentRotation * Vector3.forward * distance;
 		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 		// Always look at the target.
 		transform.LookAt(target);

@@ -14,7 +14,7 @@ public class Way_Points : MonoBehaviour {
     public bool isCustomStart;
     private bool follow = true;
 
-    void start() {
+    void Start() {
         follow = false;
         Debug.Log("TrainWayPointFollow starts");
 
@@ -72,13 +72,13 @@ public class Way_Points : MonoBehaviour {
     {
         Vector3 distance = transform.position - path.nodes[currentNodeIndex].transform.position;
         Debug.Log("Distance: " + distance.magnitude + "current node idexx:" + currentNodeIndex + " node from distance is calcvulted" + path.nodes[currentNodeIndex].transform.name);
-        if (distance.magnitude < 1)//1 is thershhold
+        if (distance.magnitude < 1 && currentNodeIndex < path.nodes.Length - 1)//1 is thershhold
         {
             currentNodeIndex++;
             objectToMoveTowards = path.nodes[currentNodeIndex];
         }
         // we're at the end,loop to beginning
-        if (path.isCircular && (path.nodes.Length - 1) == currentNodeIndex)
+        else if (distance.magnitude < 1 && path.isCircular)
         {
             currentNodeIndex = 0;
             objectToMoveTowards = path.nodes[currentNodeIndex];

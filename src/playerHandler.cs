@@ -19,9 +19,9 @@ public class playerHandler : MonoBehaviour {
 	    agent.SetDestination(currentPosition);
 
 	    float distance = agent.remainingDistance;
-	    if (agent.remainingDistance == 0)
+	    if (agent.remainingDistance <= agent.stoppingDistance + 0.01f)
 	    {
-	        int number = UnityEngine.Random.Range(0, 3);
+	        int number = UnityEngine.Random.Range(0, randomPoint.Length);
 	        currentPosition = randomPoint[number].transform.position;
 	    }
 	}

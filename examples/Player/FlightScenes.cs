@@ -177,11 +177,12 @@ public static partial class Scenes
         var pw = path.AddComponent<PathWay>();
         pw.nodes = nodes; pw.isCircular = true;
         var w = Obj("Walker", world, -85, 0.5f, 15).AddComponent<Way_Points>();
-        w.path = pw; w.objectToMoveTowards = nodes[0]; w.speed = 10; w.turnSpeed = 20;
+        w.path = pw; w.objectToMoveTowards = nodes[1]; w.isCustomStart = true; w.speed = 10; w.turnSpeed = 20;
         var points = new Transform[3];
         for (int i = 0; i < 3; i++) points[i] = Obj("JeepPoint" + (i + 1), world, -100 - 20 * i, 0.5f, 60 + 30 * i).transform;
         var jeep = Obj("Jeep", world, -90, 0.5f, 50);
-        jeep.AddComponent<NavMeshAgent>().speed = 8;
+        var jeepAgent = jeep.AddComponent<NavMeshAgent>();
+        jeepAgent.speed = 8; jeepAgent.stoppingDistance = 2;
         jeep.AddComponent<playerHandler>().randomPoint = points;
         var soldier = Obj("Soldier", world, -70, 0.5f, 50);
         soldier.AddComponent<NavMeshAgent>().speed = 4;
@@ -240,7 +241,8 @@ public static partial class Scenes
         var follow = FCam("SharedCameraFollow", null, F3(0, 6.7f, -10));
         follow.gameObject.AddComponent<NewSmoothFollow>();
         var top = FCam("TopCamera", null, F3(0, 60, 0), false);
-        top.gameObject.AddComponent<SmoothFollow>().target = heli.transform;
+        var topFollow = top.gameObject.AddComponent<SmoothFollow>();
+        topFollow.target = heli.transform; topFollow.height = 60;
         var cockpit = FCam("CockpitCamera", null, F3(0, 2.5f, 2), false);
         var ft = cockpit.gameObject.AddComponent<FollowTransform>();
         ft.targetTransform = heli.transform; ft.faceForward = true;

@@ -83,7 +83,7 @@ public class GUITexture : Behaviour { public Rect pixelInset; }
 
 public class NavMeshAgent : Behaviour
 {
-    public float speed = 3.5f;
+    public float speed = 3.5f, stoppingDistance;
     [NonSerialized] bool has;
     [NonSerialized] Vector3 dest;
     public bool SetDestination(Vector3 target) { dest = target; has = true; return true; }
@@ -93,7 +93,8 @@ public class NavMeshAgent : Behaviour
         if (!has) return;
         var d = dest - transform.position;
         float left = d.magnitude, step = speed * dt;
-        if (left <= step) { transform.position = dest; return; }
+        if (left <= stoppingDistance) return;
+        if (left - stoppingDistance <= step) { transform.position = dest - d * (stoppingDistance / left); return; }
         transform.position = transform.position + d * (step / left);
         if (d.x != 0f || d.z != 0f) transform.rotation = Quaternion.LookRotation(new Vector3(d.x, 0f, d.z));
     }

@@ -150,6 +150,8 @@ public class FlightTests : PlayerTest
     {
         Start("Level1", null, "key C");
         Assert.True(Obj("TopCamera").activeSelf && !Obj("SharedCameraFollow").activeSelf);
+        var behind = Pos("HelicopterApache") - Pos("TopCamera");
+        Assert.Equal(10f, new Vector3(behind.x, 0, behind.z).magnitude, 2);
         Run("key C");
         Assert.True(Obj("CockpitCamera").activeSelf && !Obj("TopCamera").activeSelf);
         Assert.Equal(Pos("HelicopterApache"), Pos("CockpitCamera"));

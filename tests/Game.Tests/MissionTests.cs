@@ -351,6 +351,50 @@ public class MissionTests : PlayerTest
     }
 
     [Fact]
+    public void EnemyBulletHit_ShakenCameraComesBackAfterTheBulletIsGone()
+    {
+        Start("fakeHeliScene", null, Climb);
+        float before = 0;
+        while (Air.damageTaken == 0) { before = Obj("SharedCameraFollow").transform.position.y; Run("wait 1"); }
+        Assert.True(Obj("SharedCameraFollow").transform.position.y > before + 1);
+        Run("wait 40");
+        Assert.Equal(before, Obj("SharedCameraFollow").transform.position.y, 1);
+    }
+
+    [Fact]
+    public void AttackView_FireWithoutDragging_AimsAnew_AHiddenDroneIsNotDestroyedTwice()
+    {
+        GameConstants.levelNo = 4;
+        Start("Level1", null, Climb);
+        Run("click AttackButton", "press textMessageInfo", "wait 2", "up");
+        for (int i = 0; i < 9; i++) Run("key Space");
+        Assert.True(Logged("Drone3 Destroyed"));
+        Run("wait 200");
+        for (int i = 0; i < 9; i++) Run("key Space");
+        Assert.Equal(1, Engine.Log.Count(l => l.Contains("Drone3 Destroyed")));
+        Assert.Equal(1, Air.objectiveIndex);
+    }
+
+    [Fact]
+    public void Walker_CircularPathVisitsEveryNodeFromItsStartNode_OpenPathStopsAtTheLast_JeepGoesOn()
+    {
+        Start("Level1");
+        var walker = Get<Way_Points>("Walker");
+        var visited = new System.Collections.Generic.List<int> { walker.currentNodeIndex };
+        for (int i = 0; i < 500; i++)
+        {
+            Run("wait 1");
+            if (visited[^1] != walker.currentNodeIndex) visited.Add(walker.currentNodeIndex);
+        }
+        Assert.Equal(new[] { 1, 2, 3, 0 }, visited);
+        Get<PathWay>("PathWay").isCircular = false;
+        Run("wait 600");
+        Assert.Equal(3, walker.currentNodeIndex);
+        Assert.True((Obj("Jeep").transform.position - Obj("JeepPoint1").transform.position).magnitude > 3);
+        NoErrors();
+    }
+
+    [Fact]
     public void MoveOnPath_EasesBetweenTheInnerEnds_ShortPathStays()
     {
         var pts = new[] { new Vector3(0, 0, -10), Vector3.zero, new Vector3(0, 0, 10), new Vector3(0, 0, 20), new Vector3(0, 0, 30) };
