@@ -188,7 +188,7 @@ public class MainMenuScript : MonoBehaviour {
 	void Update ()
 	{
         if (PlayerPrefs.GetInt(MoPubAds._RemoveAdPrefs) == 1) {
-            if (removeAdsButton.gameObject.activeSelf) {
+            if (removeAdsButton != null && removeAdsButton.gameObject.activeSelf) {
                 removeAdsButton.gameObject.SetActive(false);            
             }
         }

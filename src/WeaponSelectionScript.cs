@@ -83,7 +83,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 	int totalCash;
 	int totalRank;
 	/// <summary>
-	/// Copy of index taken on each label tap; a coin purchase saves it as the selected weapon.
+	/// Copy of index taken on each label tap.
 	/// </summary>
 	int lockedWeaponNum;
 	
@@ -132,7 +132,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 				isUnlockAll=false;
 		}
 
-		powerBarsArray[0].SetActive(true);
+		powerBarsArray[index].SetActive(true);
 		for(int a=0;a<weaponsLabelButtons.Length;a++)
 		{
 
@@ -267,6 +267,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 		
 		//remove GunPass Button from scene
 		GunPassButton.SetActive(false);
+		GunPassBuyButton.SetActive(false);
 		UnlockAllButton.SetActive(false);
 	
 		BuyButton.SetActive(false);
@@ -322,7 +323,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 	public void WeaponUnlockButton_OnClick(GameObject sender)
 	{
 		
-		if(GameConstants.purchasingWeapon)
+		if(GameConstants.purchasingWeapon || PlayerPrefs.GetInt("weapon"+index)==1)
 			return;
 		obj_Cost.gameObject.SetActive(true);
 		obj_Buy.gameObject.SetActive(false);
@@ -368,9 +369,8 @@ public class WeaponSelectionScript : MonoBehaviour {
 				GunPassButton.SetActive(false);
 			
 			text_Cost.text="0";
-			// Saves the bought weapon as the selected one; lockedWeaponNum holds the index from
-			// the last label tap.
-			lastSelectedIndex=lockedWeaponNum;
+			// Saves the bought weapon, the one shown at index, as the selected one.
+			lastSelectedIndex=index;
 			PlayerPrefs.SetInt("selectedWeapon",lastSelectedIndex);
 			
 		}

@@ -181,6 +181,18 @@ public class MenuTests : PlayerTest
         Assert.True(Shown("GunPassButton"));
     }
 
+    [Fact]
+    public void J11_BuyAfterBrowsingSavesTheShownWeapon_AnOwnedOneIsNotChargedAgain()
+    {
+        PlayerPrefs.SetInt("totalcash", 10000);
+        Start("WeaponSelectionScene", null, "click WeaponLabel2", "click PreviousButton", "click BuyButton");
+        Assert.Equal(5500, PlayerPrefs.GetInt("totalcash"));
+        Assert.Equal(1, PlayerPrefs.GetInt("selectedWeapon"));
+        Run("click WeaponLabel2", "click PreviousButton", "click BuyButton");
+        Assert.Equal(5500, PlayerPrefs.GetInt("totalcash"));
+        Assert.Equal("5500", Get<TextMesh>("text_total_cash").text);
+    }
+
     // Rules the jobs rest on.
 
     [Fact]
