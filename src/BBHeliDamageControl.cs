@@ -54,7 +54,7 @@ public class BBHeliDamageControl : MonoBehaviour {
 	            GameConstants.isGameOver = true;
 	            if (selfExplosion != null)
 	            {
-	                GameObject explosion0 = (GameObject)Instantiate(selfExplosion, transform.position, Quaternion.identity);
+	                GameObject explosion0 = Instantiate(selfExplosion, transform.position, Quaternion.identity);
 	                Destroy(explosion0, 5.0f);
 	            }
 	            GameConstants.isCrashed = true;
@@ -62,7 +62,7 @@ public class BBHeliDamageControl : MonoBehaviour {
 	            audio.Stop();
 	            MeshRenderer[] MR = gameObject.GetComponentsInChildren<MeshRenderer>();
 	            for(int i = 0;i < MR.Length;i++){
-					(MR[i]).enabled = false;
+					MR[i].enabled = false;
 				}
 	        }
 		}
@@ -107,7 +107,7 @@ public class BBHeliDamageControl : MonoBehaviour {
 	            GameConstants.isGameOver = true;
 	            if (selfExplosion != null)
 	            {
-	                GameObject explosion0 = (GameObject)Instantiate(selfExplosion, contact.point + contact.normal * 7, Quaternion.identity);
+	                GameObject explosion0 = Instantiate(selfExplosion, contact.point + contact.normal * 7, Quaternion.identity);
 	                Destroy(explosion0, 5.0f);
 	            }
 	            GameConstants.isCrashed = true;
@@ -116,7 +116,7 @@ public class BBHeliDamageControl : MonoBehaviour {
 			    audio.Stop();
 	            MeshRenderer[] MR = gameObject.GetComponentsInChildren<MeshRenderer>();
 				for(int i = 0;i < MR.Length;i++){
-					(MR[i]).enabled = false;
+					MR[i].enabled = false;
 				}
 	        }
 		}

@@ -79,7 +79,7 @@ public class BulletHandler : MonoBehaviour
             healthBar.gameCalculation();
         }
 
-        GameObject explosionObj = Instantiate(explosion, contact.point, Quaternion.identity);  // pos rotation
+        Instantiate(explosion, contact.point, Quaternion.identity);  // pos rotation
 
         collision.collider.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
 

@@ -18,7 +18,7 @@ public class Button : MonoBehaviour {
 		Utils.makeMultiresObject(transform);
 		px = transform.localScale.x;
 		py = transform.localScale.y;
-		render = ((SpriteRenderer)gameObject.GetComponent<SpriteRenderer>()).renderer as SpriteRenderer;
+		render = gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	
@@ -76,8 +76,8 @@ public class Button : MonoBehaviour {
 	Rect createRect ()
 	{
 		return new Rect (
-				Camera.main.WorldToScreenPoint (new Vector3(transform.position.x, transform.position.y, transform.position.z)).x - Utils.getX (render.sprite.rect.width) / 2,
-				Screen.height - Camera.main.WorldToScreenPoint (new Vector3(transform.position.x, transform.position.y, transform.position.z)).y - Utils.getY (render.sprite.rect.height) / 2,
+				Camera.main.WorldToScreenPoint (transform.position).x - Utils.getX (render.sprite.rect.width) / 2,
+				Screen.height - Camera.main.WorldToScreenPoint (transform.position).y - Utils.getY (render.sprite.rect.height) / 2,
 				Utils.getX (render.sprite.rect.width),
 				Utils.getY (render.sprite.rect.height)
 			);

@@ -53,7 +53,7 @@ public class DialogButton : MonoBehaviour {
 		
 		px = transform.localScale.x;
 		py = transform.localScale.y;
-		render = ((SpriteRenderer)gameObject.GetComponent<SpriteRenderer>()).renderer as SpriteRenderer;
+		render = gameObject.GetComponent<SpriteRenderer>();
 	}
 	
 	
@@ -202,8 +202,8 @@ public class DialogButton : MonoBehaviour {
 	Rect createRect ()
 	{
 		return new Rect (
-				cam.WorldToScreenPoint (new Vector3(transform.position.x, transform.position.y, transform.position.z)).x - Utils.getX (render.sprite.rect.width) / 2,
-				Screen.height - cam.WorldToScreenPoint (new Vector3(transform.position.x, transform.position.y, transform.position.z)).y - Utils.getY (render.sprite.rect.height) / 2,
+				cam.WorldToScreenPoint (transform.position).x - Utils.getX (render.sprite.rect.width) / 2,
+				Screen.height - cam.WorldToScreenPoint (transform.position).y - Utils.getY (render.sprite.rect.height) / 2,
 				Utils.getX (render.sprite.textureRect.width),
 				Utils.getY (render.sprite.textureRect.height)
 			);

@@ -21,7 +21,7 @@ public class PeopleScript : MonoBehaviour {
 			
             if (collision.gameObject.tag == "climbHurdle2" || collision.gameObject.tag == "rope" || collision.gameObject.tag=="Player" )
             {  
-                (gameObject.tag) = "climb";
+                gameObject.tag = "climb";
                 
 				animation.Play("RopeGrabing");
 				Debug.Log("climbHurdle2 and rope collision");

@@ -189,7 +189,7 @@ public class Sensor : MonoBehaviour {
 	}
 	
 	private Timer CreateTimer(float delay_) {
-		GameObject go_timer = (GameObject)Instantiate(GameObject.Find ("Timer").gameObject, Vector3.zero, Quaternion.identity);
+		GameObject go_timer = Instantiate(GameObject.Find ("Timer"), Vector3.zero, Quaternion.identity);
 		Timer m_timer = (Timer)go_timer.GetComponent("Timer");
 		m_timer.SetTimeDuration(delay_);
 		

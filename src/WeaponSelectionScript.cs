@@ -433,7 +433,7 @@ public class WeaponSelectionScript : MonoBehaviour {
 		weaponsArray[index].SetActive(false);
 		powerBarsArray[index].SetActive(false);
 		
-		index=(int)sender.GetComponent<DialogButton>().Tagging;
+		index=sender.GetComponent<DialogButton>().Tagging;
 		lockedWeaponNum=index;
 		
 		if(PlayerPrefs.GetInt("weapon"+index)==1)

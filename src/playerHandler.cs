@@ -18,7 +18,6 @@ public class playerHandler : MonoBehaviour {
 	{
 	    agent.SetDestination(currentPosition);
 
-	    float distance = agent.remainingDistance;
 	    if (agent.remainingDistance <= agent.stoppingDistance + 0.01f)
 	    {
 	        int number = UnityEngine.Random.Range(0, randomPoint.Length);

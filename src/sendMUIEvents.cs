@@ -92,7 +92,7 @@ public class sendMUIEvents : MonoBehaviour {
 					castPoint=camera.ScreenPointToRay(touched.position);
 					if( Physics.Raycast(castPoint, out hit) ){
 						if(hit.transform.gameObject.layer==MUICommandLayer){
-							hit.transform.gameObject.SendMessage("OnMouseExitMOBILE",(int)Input.touchCount);
+							hit.transform.gameObject.SendMessage("OnMouseExitMOBILE",Input.touchCount);
 						}
 						
 					}
@@ -102,7 +102,7 @@ public class sendMUIEvents : MonoBehaviour {
 					castPoint=camera.ScreenPointToRay(touched.position);
 					if( Physics.Raycast(castPoint, out hit) ){
 						if(hit.transform.gameObject.layer==MUICommandLayer){
-							hit.transform.gameObject.SendMessage("OnMouseExitMOBILE",(int)Input.touchCount);
+							hit.transform.gameObject.SendMessage("OnMouseExitMOBILE",Input.touchCount);
 						}
 					}
 				}else if(touched.phase==TouchPhase.Stationary){
@@ -113,7 +113,7 @@ public class sendMUIEvents : MonoBehaviour {
 					if( Physics.Raycast(castPoint, out hit)){
 						if(hit.transform.gameObject.layer==MUICommandLayer){
 							if(hit.transform.gameObject.GetComponent<getMUIEvents>()._MUICommandButtType==getMUIEvents.MUICommandButtType.stationaryOver){
-								hit.transform.gameObject.SendMessage("OnMouseOverMOBILE",(int)Input.touchCount);
+								hit.transform.gameObject.SendMessage("OnMouseOverMOBILE",Input.touchCount);
 							}
 						}
 					}
@@ -126,7 +126,7 @@ public class sendMUIEvents : MonoBehaviour {
 					if( Physics.Raycast(castPoint, out hit)){
 						if(hit.transform.gameObject.layer==MUICommandLayer){
 							if(hit.transform.gameObject.GetComponent<getMUIEvents>()._MUICommandButtType==getMUIEvents.MUICommandButtType.moveOver){
-								hit.transform.gameObject.SendMessage("OnMouseMovedMOBILE",(int)Input.touchCount);
+								hit.transform.gameObject.SendMessage("OnMouseMovedMOBILE",Input.touchCount);
 							}
 						}
 					}
@@ -139,7 +139,7 @@ public class sendMUIEvents : MonoBehaviour {
 					if( Physics.Raycast(castPoint,out hit)){
 						if(hit.transform.gameObject.layer==MUICommandLayer ){
 							if(hit.transform.gameObject.GetComponent<getMUIEvents>()._MUICommandButtType==getMUIEvents.MUICommandButtType.tapOver){
-								hit.transform.gameObject.SendMessage("OnMouseBeganMOBILE",(int)Input.touchCount);
+								hit.transform.gameObject.SendMessage("OnMouseBeganMOBILE",Input.touchCount);
 							}
 						}
 					}
