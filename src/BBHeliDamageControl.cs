@@ -54,8 +54,8 @@ public class BBHeliDamageControl : MonoBehaviour {
 	            GameConstants.isGameOver = true;
 	            if (selfExplosion != null)
 	            {
-	                GameObject explosion0 = Instantiate(selfExplosion, transform.position, Quaternion.identity);
-	                Destroy(explosion0, 5.0f);
+	                GameObject explosion = Instantiate(selfExplosion, transform.position, Quaternion.identity);
+	                Destroy(explosion, 5.0f);
 	            }
 	            GameConstants.isCrashed = true;
 	            GameObject.FindGameObjectWithTag("Player").GetComponent<AirCraftHandler>().ShowMissionStatMessage("Crashed", "MissionFailed");
@@ -107,8 +107,8 @@ public class BBHeliDamageControl : MonoBehaviour {
 	            GameConstants.isGameOver = true;
 	            if (selfExplosion != null)
 	            {
-	                GameObject explosion0 = Instantiate(selfExplosion, contact.point + contact.normal * 7, Quaternion.identity);
-	                Destroy(explosion0, 5.0f);
+	                GameObject explosion = Instantiate(selfExplosion, contact.point + contact.normal * 7, Quaternion.identity);
+	                Destroy(explosion, 5.0f);
 	            }
 	            GameConstants.isCrashed = true;
 	    		GameObject.FindGameObjectWithTag("Player").GetComponent<AirCraftHandler>().ShowMissionStatMessage("Crashed", "MissionFailed");

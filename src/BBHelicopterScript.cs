@@ -181,13 +181,13 @@ public class BBHelicopterScript : MonoBehaviour {
 		//x = 0
 		if(v == 0)
 		{
-			float lerpAngleZ = Mathf.Lerp(rigidbody.velocity.z,0,Time.deltaTime*Time.deltaTime*50f);
-			float lerpAngleX = Mathf.Lerp(rigidbody.velocity.x,0,Time.deltaTime*Time.deltaTime*50f);
+			float lerpVelocityZ = Mathf.Lerp(rigidbody.velocity.z,0,Time.deltaTime*Time.deltaTime*50f);
+			float lerpVelocityX = Mathf.Lerp(rigidbody.velocity.x,0,Time.deltaTime*Time.deltaTime*50f);
 			
 			if(rigidbody.isKinematic){
 				
 			}else{
-				rigidbody.velocity = new Vector3(lerpAngleX, rigidbody.velocity.y, lerpAngleZ);
+				rigidbody.velocity = new Vector3(lerpVelocityX, rigidbody.velocity.y, lerpVelocityZ);
 			}
 		}
 		
@@ -236,16 +236,16 @@ public class BBHelicopterScript : MonoBehaviour {
 		
         if (v_2 != 0)
         {
-            float offset0 = v_2 * 0.003f;
-            rotor_Velocity += offset0;
+            float rotorVelocityChange = v_2 * 0.003f;
+            rotor_Velocity += rotorVelocityChange;
         }
         else
         {
-            float lerpAngle0 = Mathf.Lerp(rigidbody.velocity.y, 0, Time.deltaTime*Time.deltaTime*50f);
+            float lerpVelocityY = Mathf.Lerp(rigidbody.velocity.y, 0, Time.deltaTime*Time.deltaTime*50f);
             if(rigidbody.isKinematic){
 				
 			}else{
-				rigidbody.velocity = new Vector3(rigidbody.velocity.x, lerpAngle0, rigidbody.velocity.z);
+				rigidbody.velocity = new Vector3(rigidbody.velocity.x, lerpVelocityY, rigidbody.velocity.z);
 			}
             rotor_Velocity = Mathf.Lerp(rotor_Velocity, offset_Rotor_Velocity, Time.deltaTime*Time.deltaTime*50f);
         }

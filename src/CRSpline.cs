@@ -73,9 +73,9 @@ public static class CRSpline {
         // Clamped so that the local parameter stays within 0..1 before the polynomial is
         // evaluated.
         u = Mathf.Clamp01((float)u);
-        float uu = (float)u;
-        float uuu = (float)(u * u);
-        float uuuu = (float)(u * u * u);
+        float uLinear = (float)u;
+        float uSquared = (float)(u * u);
+        float uCubed = (float)(u * u * u);
 
         Vector3 a = pts[currPt - 1];
         Vector3 b = pts[currPt];
@@ -83,9 +83,9 @@ public static class CRSpline {
         Vector3 d = pts[currPt + 2];
 
         return 0.5f * (
-            (-a + 3f * b - 3f * c + d) * uuuu
-            + (2f * a - 5f * b + 4f * c - d) * uuu
-            + (-a + c) * uu
+            (-a + 3f * b - 3f * c + d) * uCubed
+            + (2f * a - 5f * b + 4f * c - d) * uSquared
+            + (-a + c) * uLinear
             + 2f * b
         );
     }
